@@ -1,0 +1,5 @@
+[System.Serializable]
+public class MouseControl : UnityEngine.MonoBehaviour
+{
+    public int points;
+}
