@@ -86,6 +86,7 @@ public class Timer : UnityEngine.MonoBehaviour
         run = true;
         end = false;
         timeEnd = false;
+        AlmostEndTimeBool = false;
         startTime = UnityEngine.Time.time;
     }
 
@@ -127,8 +128,6 @@ public class Timer : UnityEngine.MonoBehaviour
         {
             dispTime = timeAvailable - curTime;
             this.SendMessage("TimerD", dispTime);
-            // The warning fires once per Timer instance; this flag is never cleared here, so later
-            // rounds get no warning.
             if (!AlmostEndTimeBool && dispTime < 0.5f)
             {
                 AlmostEndTimeBool = true;

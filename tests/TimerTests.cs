@@ -89,18 +89,22 @@ public class TimerTests
     }
 
     [Fact]
-    public void CountdownWarnsOnceAndEndsTheGameAtZero()
+    public void CountdownWarnsOnceEachRoundAndEndsTheGameAtZero()
     {
         Receiver receiver = timer.gameObject.AddComponent<Receiver>();
         timer.showTimeLeft = true;
         timer.timeAvailable = 1;
-        timer.startGame();
-        for (int i = 0; i < 5; i++)
+        for (int round = 0; round < 2; round++)
         {
-            Frame(0.25f);
+            receiver.messages.Clear();
+            timer.startGame();
+            for (int i = 0; i < 5; i++)
+            {
+                Frame(0.25f);
+            }
+            Assert.Equal(new[] { "TimerD 0.75", "TimerD 0.5", "TimerD 0.25", "AllmostEndTimeRing", "TimerD 0", "_EndLevel" }, receiver.messages);
+            Assert.False(mouse.enabled);
+            Assert.True(dispenser.pause);
         }
-        Assert.Equal(new[] { "TimerD 0.75", "TimerD 0.5", "TimerD 0.25", "AllmostEndTimeRing", "TimerD 0", "_EndLevel" }, receiver.messages);
-        Assert.False(mouse.enabled);
-        Assert.True(dispenser.pause);
     }
 }
