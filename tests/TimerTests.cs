@@ -8,9 +8,18 @@ public class TimerTests
     public class Receiver : MonoBehaviour
     {
         public List<string> messages = new List<string>();
-        public void TimerD(float time) { messages.Add("TimerD " + time.ToString(CultureInfo.InvariantCulture)); }
-        public void AllmostEndTimeRing() { messages.Add("AllmostEndTimeRing"); }
-        public void _EndLevel() { messages.Add("_EndLevel"); }
+        public void TimerD(float time)
+        {
+            messages.Add("TimerD " + time.ToString(CultureInfo.InvariantCulture));
+        }
+        public void AllmostEndTimeRing()
+        {
+            messages.Add("AllmostEndTimeRing");
+        }
+        public void _EndLevel()
+        {
+            messages.Add("_EndLevel");
+        }
     }
 
     private Timer timer;
