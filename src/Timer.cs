@@ -63,8 +63,8 @@ public class Timer : UnityEngine.MonoBehaviour
 
     public virtual void startGame()
     {
-        ((MouseControl)((UnityEngine.Component)this).GetComponent(typeof(MouseControl))).enabled = true;
-        ((MouseControl)((UnityEngine.Component)this).GetComponent(typeof(MouseControl))).points = 0;
+        ((MouseControl)GetComponent(typeof(MouseControl))).enabled = true;
+        ((MouseControl)GetComponent(typeof(MouseControl))).points = 0;
         ((FruitDispenser)UnityEngine.GameObject.Find("FruitDispenser").GetComponent(typeof(FruitDispenser))).pause = false;
         ((FruitDispenser)UnityEngine.GameObject.Find("FruitDispenser").GetComponent(typeof(FruitDispenser))).setparams();
         PauseTimer(false);
@@ -74,7 +74,7 @@ public class Timer : UnityEngine.MonoBehaviour
 
     public virtual void EndGame()
     {
-        ((MouseControl)((UnityEngine.Component)this).GetComponent(typeof(MouseControl))).enabled = false;
+        ((MouseControl)GetComponent(typeof(MouseControl))).enabled = false;
         UnityEngine.Debug.Log("FINITO ");
         EndTimer();
         ((FruitDispenser)UnityEngine.GameObject.Find("FruitDispenser").GetComponent(typeof(FruitDispenser))).pause = true;
