@@ -20,9 +20,9 @@ public class Timer : UnityEngine.MonoBehaviour
         UnityEngine.Time.timeScale = 1;
     }
 
-    public virtual void PauseTimer(bool @bool)
+    public virtual void PauseTimer(bool paused)
     {
-        pause = @bool;
+        pause = paused;
     }
 
     public virtual void EndTimer()
